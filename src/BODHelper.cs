@@ -1191,7 +1191,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 		private static string GetStartupPath() 
 		{
 			// The result always ends with a backslash so that file names can be appended directly.
-			string strPath = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+			string strPath = System.Windows.Forms.Application.StartupPath;
 			if (strPath.EndsWith(@"\") == false)
 				strPath += @"\";
 			return strPath;
