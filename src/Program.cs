@@ -20,40 +20,56 @@ namespace UO_Bulk_Order_Deed_Rewards
 		/// </summary>
 		public static Form CreateForm(string[] args)
 		{
-			BODHelper objBODHelper = CreateBODHelper();
-
 			if (args.Length == 0)
 			{
 				frmLBODReport frmReport = new frmLBODReport();
-				frmReport.SmithBODItems = objBODHelper.SmithBODItems;
-				frmReport.TailorBODItems = objBODHelper.TailorBODItems;
+				frmReport.SmithBODItems = LoadSmithBODItems();
+				frmReport.TailorBODItems = LoadTailorBODItems();
 				return frmReport;
 			}
 
 			frmExport frmMyBODs = new frmExport();
 			frmMyBODs.BODType = (BODHelper.MyBODTypes)Enum.Parse(typeof(BODHelper.MyBODTypes), args[0], true);
-			frmMyBODs.BODs = LoadMyBODs(frmMyBODs.BODType, objBODHelper);
+			frmMyBODs.BODs = LoadMyBODs(frmMyBODs.BODType, CreateBODHelper());
 			return frmMyBODs;
 		}
 
 		/// <summary>
-		/// Creates a BODHelper holding the item lists from "Blacksmith BOD Items.xml" and "Tailor BOD Items.xml".
+		/// Creates a BODHelper holding the item lists, as the export uses it.
 		/// </summary>
 		public static BODHelper CreateBODHelper()
 		{
 			BODHelper objBODHelper = new BODHelper();
+			objBODHelper.SmithBODItems = LoadSmithBODItems();
+			objBODHelper.TailorBODItems = LoadTailorBODItems();
+			return objBODHelper;
+		}
 
+		/// <summary>
+		/// The items of "Blacksmith BOD Items.xml" (Name, Ingots, Category).
+		/// </summary>
+		private static List<BODHelper.SmithBODItem> LoadSmithBODItems()
+		{
+			List<BODHelper.SmithBODItem> lstItems = new List<BODHelper.SmithBODItem>();
 			foreach (DataRow drItem in ReadRows("Blacksmith BOD Items.xml"))
 			{
-				objBODHelper.SmithBODItems.Add(new BODHelper.SmithBODItem(drItem["Name"].ToString(), Convert.ToInt32(drItem["Ingots"]), drItem["Category"].ToString()));
+				lstItems.Add(new BODHelper.SmithBODItem(drItem["Name"].ToString(), Convert.ToInt32(drItem["Ingots"]), drItem["Category"].ToString()));
 			}
+			return lstItems;
+		}
+
+		/// <summary>
+		/// The items of "Tailor BOD Items.xml" (Name, Cloth, Leather, Bones, Category).
+		/// </summary>
+		private static List<BODHelper.TailorBODItem> LoadTailorBODItems()
+		{
+			List<BODHelper.TailorBODItem> lstItems = new List<BODHelper.TailorBODItem>();
 			foreach (DataRow drItem in ReadRows("Tailor BOD Items.xml"))
 			{
-				objBODHelper.TailorBODItems.Add(new BODHelper.TailorBODItem(drItem["Name"].ToString(), Convert.ToInt32(drItem["Cloth"]),
+				lstItems.Add(new BODHelper.TailorBODItem(drItem["Name"].ToString(), Convert.ToInt32(drItem["Cloth"]),
 					Convert.ToInt32(drItem["Leather"]), Convert.ToInt32(drItem["Bones"]), drItem["Category"].ToString()));
 			}
-
-			return objBODHelper;
+			return lstItems;
 		}
 
 		/// <summary>
