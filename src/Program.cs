@@ -79,38 +79,50 @@ namespace UO_Bulk_Order_Deed_Rewards
 		{
 			List<BODHelper.BOD> lstBODs = new List<BODHelper.BOD>();
 
-			foreach (DataRow drBOD in ReadRows("My BODs.xml"))
+			// As the report reads this file: an unreadable file gives no orders, and a row that fails to read is left out
+			DataRowCollection drcBODs = new DataTable().Rows;
+			try
 			{
-				if (!string.Equals(drBOD["MYBODType"].ToString(), enmBODType.ToString(), StringComparison.OrdinalIgnoreCase))
-				{
-					continue;
-				}
+				drcBODs = ReadRows("My BODs.xml");
+			}
+			catch { }
 
-				BODHelper.BOD udtBOD = new BODHelper.BOD(Convert.ToInt32(drBOD["Count"]), drBOD["Type"].ToString(), drBOD["Material"].ToString(), Convert.ToBoolean(drBOD["Exceptional"]));
-				udtBOD.MyBODType = enmBODType;
-				udtBOD.BODName = drBOD["BODName"].ToString();
-				if (drBOD.Table.Columns.Contains("Total") && !drBOD.IsNull("Total"))
+			foreach (DataRow drBOD in drcBODs)
+			{
+				try
 				{
-					udtBOD.Total = Convert.ToInt32(drBOD["Total"]);
-				}
+					if (!string.Equals(drBOD["MYBODType"].ToString(), enmBODType.ToString(), StringComparison.OrdinalIgnoreCase))
+					{
+						continue;
+					}
 
-				BODHelper.RewardItem[] udtRewards;
-				if (enmBODType == BODHelper.MyBODTypes.Blacksmith)
-				{
-					udtBOD.Ingots = objBODHelper.GetBaseIngotCount(udtBOD.BODName) * udtBOD.Count;
-					udtRewards = objBODHelper.CalculateBlacksmithReward(udtBOD.Count, udtBOD.Exceptional, udtBOD.Type, udtBOD.Material);
-				}
-				else
-				{
-					udtBOD.Cloth = objBODHelper.GetBaseClothCount(udtBOD.BODName) * udtBOD.Count;
-					udtBOD.Leather = objBODHelper.GetBaseLeatherCount(udtBOD.BODName) * udtBOD.Count;
-					udtBOD.Bones = objBODHelper.GetBaseBoneCount(udtBOD.BODName) * udtBOD.Count;
-					udtRewards = objBODHelper.CalculateTailorReward(udtBOD.Count, udtBOD.Exceptional, udtBOD.Type, udtBOD.Material);
-				}
-				// frmExport shows each reward on its own line by splitting on "; "
-				udtBOD.Reward = string.Join("; ", Array.ConvertAll(udtRewards, udtReward => udtReward.ToString()));
+					BODHelper.BOD udtBOD = new BODHelper.BOD(Convert.ToInt32(drBOD["Count"]), drBOD["Type"].ToString(), drBOD["Material"].ToString(), Convert.ToBoolean(drBOD["Exceptional"]));
+					udtBOD.MyBODType = enmBODType;
+					udtBOD.BODName = drBOD["BODName"].ToString();
+					if (drBOD.Table.Columns.Contains("Total") && !drBOD.IsNull("Total"))
+					{
+						udtBOD.Total = Convert.ToInt32(drBOD["Total"]);
+					}
 
-				lstBODs.Add(udtBOD);
+					BODHelper.RewardItem[] udtRewards;
+					if (enmBODType == BODHelper.MyBODTypes.Blacksmith)
+					{
+						udtBOD.Ingots = objBODHelper.GetBaseIngotCount(udtBOD.BODName) * udtBOD.Count;
+						udtRewards = objBODHelper.CalculateBlacksmithReward(udtBOD.Count, udtBOD.Exceptional, udtBOD.Type, udtBOD.Material);
+					}
+					else
+					{
+						udtBOD.Cloth = objBODHelper.GetBaseClothCount(udtBOD.BODName) * udtBOD.Count;
+						udtBOD.Leather = objBODHelper.GetBaseLeatherCount(udtBOD.BODName) * udtBOD.Count;
+						udtBOD.Bones = objBODHelper.GetBaseBoneCount(udtBOD.BODName) * udtBOD.Count;
+						udtRewards = objBODHelper.CalculateTailorReward(udtBOD.Count, udtBOD.Exceptional, udtBOD.Type, udtBOD.Material);
+					}
+					// frmExport shows each reward on its own line by splitting on "; "
+					udtBOD.Reward = string.Join("; ", Array.ConvertAll(udtRewards, udtReward => udtReward.ToString()));
+
+					lstBODs.Add(udtBOD);
+				}
+				catch { }
 			}
 
 			return lstBODs;

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace UO_Bulk_Order_Deed_Rewards.Tests
@@ -53,6 +54,23 @@ namespace UO_Bulk_Order_Deed_Rewards.Tests
 			Assert.Contains("<td>Large Platemail</td><td>Valorite</td><td>Ingots: 2,000</td>"
 				+ "<td>Bronze Runic Hammer (50% Chance)<br />Gold Runic Hammer (30% Chance)<br />Blacksmithing Power Scroll +15 (20% Chance)</td>", strPage);
 			Assert.Contains("visibility:hidden;display:none;", strPage);
+		}
+
+		[Fact]
+		public void UnreadableRowIsLeftOutAndAnUnreadableFileGivesNoOrders()
+		{
+			WriteMyBODs(Row("Tailor", 10, false, "Small", "Cloth", "Straw Hat", 1).Replace("<Count>10</Count>", "<Count></Count>"),
+				Row("Tailor", 15, true, "Small", "Horned", "Fur Cape", 1));
+
+			string strPage = BrowserStandIn.LoadPage(Program.CreateForm(new[] { "Tailor" }));
+
+			Assert.Contains("Total BODs: 1<br />", strPage);
+			Assert.Contains("<td>15</td><td>True</td><td>Small</td><td>Horned</td>", strPage);
+			Assert.DoesNotContain("<td>Cloth</td>", strPage);
+
+			File.WriteAllText(PathOf("My BODs.xml"), "<MyBODs><BOD>");
+
+			Assert.Contains("Total BODs: 0<br />", BrowserStandIn.LoadPage(Program.CreateForm(new[] { "Tailor" })));
 		}
 
 		[Fact]
