@@ -1025,7 +1025,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 		{
 			ArrayList arReturnValues = new ArrayList();
 			double dblTotalPoints = 0;
-			int intFoundPointPos = 0;
+			int intFoundPointPos = -1;
 			int intIndex;
 
 			//Add base item points...
@@ -1044,10 +1044,9 @@ namespace UO_Bulk_Order_Deed_Rewards
 					break;
 				}
 			}
-			// When no point-table entry matches strType, intFoundPointPos stays 0, so the first
-			// row's Extended flag decides whether material points are added, and no type points
-			// are added at all.
-			ListItem lstItem = (ListItem)this.m_arBPointTable[intFoundPointPos];
+			// When no point-table entry matches strType (or the table did not load), no type points
+			// are added and the type counts as not extended.
+			ListItem lstItem = (intFoundPointPos >= 0) ? (ListItem)this.m_arBPointTable[intFoundPointPos] : new ListItem(strType, "0", "0");
 			
 			//If the "type" item is not extended, search the list of materials and add any points due...
 			//If the item was extended, the types contained all the point info that started this...

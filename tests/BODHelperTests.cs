@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace UO_Bulk_Order_Deed_Rewards.Tests
@@ -21,6 +23,23 @@ namespace UO_Bulk_Order_Deed_Rewards.Tests
 				Rewards(m_objBODHelper.CalculateBlacksmithReward(20, true, "Large Platemail", "Valorite")));
 			Assert.Equal("Sturdy Shovel (50% Chance); Sturdy Pickaxe (50% Chance)",
 				Rewards(m_objBODHelper.CalculateBlacksmithReward(10, false, "Small", "Iron")));
+		}
+
+		[Fact]
+		public void BlacksmithRewardsWithoutThePointTablesCountOnlyTheBasePoints()
+		{
+			string strPointTables = Path.Combine(Application.StartupPath, "Blacksmith Point Tables.xml");
+			File.Move(strPointTables, strPointTables + ".off");
+			try
+			{
+				// 10 points: the type and the material are worth nothing without the table
+				Assert.Equal("Sturdy Shovel (50% Chance); Sturdy Pickaxe (50% Chance)",
+					Rewards(Program.CreateBODHelper().CalculateBlacksmithReward(10, false, "Large Platemail", "Valorite")));
+			}
+			finally
+			{
+				File.Move(strPointTables + ".off", strPointTables);
+			}
 		}
 
 		[Fact]
