@@ -1078,13 +1078,13 @@ namespace UO_Bulk_Order_Deed_Rewards
 
 			//If there are GMRs and AOSRs available "AND" a set of Studded Gloves of Mining +3
 			//Add 5 % chance to studded gloves of Mining
-			bool bolisGlove = false;
+			bool bolIsGlove = false;
 			for (int i = 0; i < udtArray.Length; i++)
 			{
-				if (udtArray[i].Reward == "Studded Gloves of Mining +3") bolisGlove = true;
+				if (udtArray[i].Reward == "Studded Gloves of Mining +3") bolIsGlove = true;
 			}
 
-			if (bolisGlove)
+			if (bolIsGlove)
 			{
 				for (int i = 0; i < udtArray.Length; i++)
 				{

@@ -71,14 +71,14 @@ public static class Filter
           strQuantity = dsFilter.Tables[0].Rows[0]["Quantity"].ToString();
           strQuality = dsFilter.Tables[0].Rows[0]["Quality"].ToString();
           strMaterial = dsFilter.Tables[0].Rows[0]["Material"].ToString();
-          string strShow2 = dsFilter.Tables[0].Rows[0]["Show"].ToString();
+          string strStoredShow = dsFilter.Tables[0].Rows[0]["Show"].ToString();
           // Show is stored as "Show:ShowEx". Anything other than exactly one colon leaves both as
           // "All", so a ShowEx containing ':' does not round-trip.
-          string[] strSplit2 = strShow2.Split(':');
-          if (strSplit2.Length == 2)
+          string[] strShowParts = strStoredShow.Split(':');
+          if (strShowParts.Length == 2)
           {
-            strShow = strSplit2[0];
-            strShowEx = strSplit2[1];
+            strShow = strShowParts[0];
+            strShowEx = strShowParts[1];
           }
 
           udtFilterInfo = new FilterInfo(bolEnabled, strBODType, strQuantity, strQuality, strMaterial, strShow, strShowEx);

@@ -143,7 +143,7 @@ public class frmExport : Form
     // 0.
     for (int intIndex = 0; intIndex < m_lstBODs.Count; intIndex++)
     {
-      string strRowContent2 = strRowContent;
+      string strRow = strRowContent;
       string strResources = "";
 
       // Resources are joined with <br /> so each one shows on its own line, e.g. Cloth 1200 and
@@ -185,21 +185,21 @@ public class frmExport : Form
         strResources = "None";
       }
 
-      strRowContent2 = strRowContent2.Replace("{TOTAL}", m_lstBODs[intIndex].Total.ToString("#,0"));
-      strRowContent2 = strRowContent2.Replace("{COUNT}", m_lstBODs[intIndex].Count.ToString());
-      strRowContent2 = strRowContent2.Replace("{EXCEPTIONAL}", m_lstBODs[intIndex].Exceptional.ToString());
-      strRowContent2 = strRowContent2.Replace("{TYPE}", m_lstBODs[intIndex].Type);
-      strRowContent2 = strRowContent2.Replace("{MATERIAL}", m_lstBODs[intIndex].Material);
-      strRowContent2 = strRowContent2.Replace("{RESOURCES}", strResources);
+      strRow = strRow.Replace("{TOTAL}", m_lstBODs[intIndex].Total.ToString("#,0"));
+      strRow = strRow.Replace("{COUNT}", m_lstBODs[intIndex].Count.ToString());
+      strRow = strRow.Replace("{EXCEPTIONAL}", m_lstBODs[intIndex].Exceptional.ToString());
+      strRow = strRow.Replace("{TYPE}", m_lstBODs[intIndex].Type);
+      strRow = strRow.Replace("{MATERIAL}", m_lstBODs[intIndex].Material);
+      strRow = strRow.Replace("{RESOURCES}", strResources);
       // Rewards are stored separated by "; ", and each becomes its own line in the cell.
-      strRowContent2 = strRowContent2.Replace("{REWARD}", m_lstBODs[intIndex].Reward.Replace("; ", "<br />"));
+      strRow = strRow.Replace("{REWARD}", m_lstBODs[intIndex].Reward.Replace("; ", "<br />"));
 
       // Rows are separated by a newline with none before the first row.
       if (strRowContents != "")
       {
         strRowContents += Environment.NewLine;
       }
-      strRowContents += strRowContent2;
+      strRowContents += strRow;
     }
 
     strContent = strContent.Replace("{TOTALCOUNT}", m_lstBODs.Count.ToString("#,0"));

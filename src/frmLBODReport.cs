@@ -906,8 +906,8 @@ namespace UO_Bulk_Order_Deed_Rewards
 				{
 					for (int i = 0; i < dsBODs.Tables[0].Rows.Count; i++)
 					{
-						BODHelper.BOD boddy = new BODHelper.BOD();
-						boddy.Clear();
+						BODHelper.BOD udtBOD = new BODHelper.BOD();
+						udtBOD.Clear();
 						// A row that throws here is skipped silently, and the other rows still
 						// load.
 						try
@@ -916,220 +916,220 @@ namespace UO_Bulk_Order_Deed_Rewards
 							// and that row appears in neither report section.
 							if (dsBODs.Tables[0].Rows[i]["MYBODType"].ToString().ToLower() == "blacksmith")
 							{
-								boddy.MyBODType = BODHelper.MyBODTypes.Blacksmith;
+								udtBOD.MyBODType = BODHelper.MyBODTypes.Blacksmith;
 							}
 							if (dsBODs.Tables[0].Rows[i]["MYBODType"].ToString().ToLower() == "tailor")
 							{
-								boddy.MyBODType = BODHelper.MyBODTypes.Tailor;
+								udtBOD.MyBODType = BODHelper.MyBODTypes.Tailor;
 							}
 
 							try
 							{
-								boddy.Count = Convert.ToInt32(dsBODs.Tables[0].Rows[i]["Count"].ToString());
+								udtBOD.Count = Convert.ToInt32(dsBODs.Tables[0].Rows[i]["Count"].ToString());
 							}
 							catch { }
 
 							try
 							{
-								boddy.Exceptional = Convert.ToBoolean(dsBODs.Tables[0].Rows[i]["Exceptional"].ToString());
+								udtBOD.Exceptional = Convert.ToBoolean(dsBODs.Tables[0].Rows[i]["Exceptional"].ToString());
 							}
 							catch { }
 
 							try
 							{
-								boddy.Type = dsBODs.Tables[0].Rows[i]["Type"].ToString();
+								udtBOD.Type = dsBODs.Tables[0].Rows[i]["Type"].ToString();
 							}
 							catch { }
 
 							try
 							{
-								boddy.Material = dsBODs.Tables[0].Rows[i]["Material"].ToString();
+								udtBOD.Material = dsBODs.Tables[0].Rows[i]["Material"].ToString();
 							}
 							catch { }
 
 							try
 							{
-								boddy.BODName = dsBODs.Tables[0].Rows[i]["BODName"].ToString();
+								udtBOD.BODName = dsBODs.Tables[0].Rows[i]["BODName"].ToString();
 							}
 							catch { }
 
-							boddy.PercentChance = 0;
+							udtBOD.PercentChance = 0;
 							// intTotal falls back to 1 when the Total column is missing or not a
 							// number, so every row adds at least one BOD. A Total of 0 or less
 							// adds none.
 							int intTotal = 1;
 							try
 							{
-								boddy.Total = 1;
+								udtBOD.Total = 1;
 								intTotal = Convert.ToInt32(dsBODs.Tables[0].Rows[i]["Total"].ToString());
 							}
 							catch { }
 
-							if (boddy.MyBODType == BODHelper.MyBODTypes.Blacksmith)
+							if (udtBOD.MyBODType == BODHelper.MyBODTypes.Blacksmith)
 							{
 								// Material needed is the base amount for the item times the count;
 								// a base of 5 with count 20 gives 100.
-								boddy.Ingots = (this.m_BODHelper.GetBaseIngotCount(boddy.BODName) * boddy.Count);
+								udtBOD.Ingots = (this.m_BODHelper.GetBaseIngotCount(udtBOD.BODName) * udtBOD.Count);
 							}
-							else if (boddy.MyBODType == BODHelper.MyBODTypes.Tailor)
+							else if (udtBOD.MyBODType == BODHelper.MyBODTypes.Tailor)
 							{
-								boddy.Cloth = (this.m_BODHelper.GetBaseClothCount(boddy.BODName) * boddy.Count);
-								boddy.Leather = (this.m_BODHelper.GetBaseLeatherCount(boddy.BODName) * boddy.Count);
-								boddy.Bones = (this.m_BODHelper.GetBaseBoneCount(boddy.BODName) * boddy.Count);
+								udtBOD.Cloth = (this.m_BODHelper.GetBaseClothCount(udtBOD.BODName) * udtBOD.Count);
+								udtBOD.Leather = (this.m_BODHelper.GetBaseLeatherCount(udtBOD.BODName) * udtBOD.Count);
+								udtBOD.Bones = (this.m_BODHelper.GetBaseBoneCount(udtBOD.BODName) * udtBOD.Count);
 							}
 
-							boddy.Smalls = new List<BODHelper.SmallBOD>();
+							udtBOD.Smalls = new List<BODHelper.SmallBOD>();
 
 							// Only types starting with "large" get their list of smalls; smalls
 							// are kept apart and are used only for matching.
-							if (boddy.Type.ToLower().StartsWith("large"))
+							if (udtBOD.Type.ToLower().StartsWith("large"))
 							{
-								switch (boddy.BODName.ToLower())
+								switch (udtBOD.BODName.ToLower())
 								{
 									case "large platemail":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Platemail Arms"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Platemail Gloves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Platemail Gorget"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Plate Helm"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Platemail Leggings"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Platemail Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Platemail Arms"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Platemail Gloves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Platemail Gorget"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Plate Helm"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Platemail Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Platemail Tunic"));
 										break;
 									case "large chainmail":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Chainmail Coif"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Chainmail Leggings"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Chainmail Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Chainmail Coif"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Chainmail Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Chainmail Tunic"));
 										break;
 									case "large ringmail":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Ringmail Gloves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Ringmail Leggings"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Ringmail Sleeves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Ringmail Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Ringmail Gloves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Ringmail Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Ringmail Sleeves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Ringmail Tunic"));
 										break;
 									case "large polearms":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bardiche"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Halberd"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bardiche"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Halberd"));
 										break;
 									case "large swords":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Cutlass"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Viking Sword"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Longsword"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Scimitar"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Broadsword"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Katana"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Cutlass"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Viking Sword"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Longsword"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Scimitar"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Broadsword"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Katana"));
 										break;
 									case "large fencing":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Dagger"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Kryss"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Short Spear"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Spear"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("War Fork"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Dagger"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Kryss"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Short Spear"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Spear"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("War Fork"));
 										break;
 									case "large maces":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Mace"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Maul"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("War Mace"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("War Hammer"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Hammer Pick"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("War Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Mace"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Maul"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("War Mace"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("War Hammer"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Hammer Pick"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("War Axe"));
 										break;
 									case "large axes":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Large Battle Axe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Double Axe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Battle Axe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Two Handed Axe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Axe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Executioner's Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Large Battle Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Double Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Battle Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Two Handed Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Axe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Executioner's Axe"));
 										break;
 									case "farmer set (straw hat, tunic, long pants, boots)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Straw Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Tunic"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Long Pants"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Straw Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Long Pants"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Boots"));
 										break;
 									case "girl set (floppy hat, full apron, plain dress, sandals)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Floppy Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Full Apron"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Plain Dress"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Floppy Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Full Apron"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Plain Dress"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
 										break;
 									case "gypsy set (bandana, shirt, skirt, thigh boots)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bandana"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Shirt"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Skirt"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bandana"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Shirt"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Skirt"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
 										break;
 									case "hat set (tricorne hat, cap, wide-brim hat, tall straw hat)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Tricorne Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Cap"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Wide-Brim Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Tall Straw Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Tricorne Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Cap"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Wide-Brim Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Tall Straw Hat"));
 										break;
 									case "jester set (jester hat, jester suit, cloak, shoes)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Jester Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Jester Suit"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Cloak"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Jester Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Jester Suit"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Cloak"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
 										break;
 									case "lady set (bonnet, half apron, fancy dress, sandals)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bonnet"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Half Apron"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Fancy Dress"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bonnet"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Half Apron"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Fancy Dress"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
 										break;
 									case "pirate set (scullcap, doublet, kilt, shoes)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Scullcap"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Doublet"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Kilt"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Scullcap"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Doublet"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Kilt"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
 										break;
 									case "wizard set (wizard's hat, body sash, robe, boots)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Wizard's hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Body Sash"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Robe"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Wizard's hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Body Sash"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Robe"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Boots"));
 										break;
 									case "leather footwear set (sandals, shoes, boots, thigh boots)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Boots"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Sandals"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Shoes"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
 										break;
 									case "town crier set (feathered hat, surcoat, fancy shirt, short pants, thigh boots)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Feathered Hat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Surcoat"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Fancy Shirt"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Short Pants"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Feathered Hat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Surcoat"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Fancy Shirt"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Short Pants"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Thigh Boots"));
 										break;
 									case "bone set (bone armor, bone arms, bone gloves, bone helmet, bone leggings)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bone Armor"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bone Arms"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bone Gloves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bone Helmet"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Bone Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bone Armor"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bone Arms"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bone Gloves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bone Helmet"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Bone Leggings"));
 										break;
 									case "studded leather set (studded gloves, studded gorget, studded leggings, studded sleeves, studded tunic)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Gloves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Gorget"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Leggings"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Sleeves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Gloves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Gorget"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Sleeves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Tunic"));
 										break;
 									case "leather set (leather cap, leather gloves, leather gorget, leather leggings, leather sleeves, leather tunic)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Cap"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Gloves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Gorget"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Leggings"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Sleeves"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Tunic"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Cap"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Gloves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Gorget"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Leggings"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Sleeves"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Tunic"));
 										break;
 									case "leather female set (female leather armor, leather bustier, leather shorts, leather skirt, studded armor, studded bustier)":
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Female Leather Armor"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Bustier"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Shorts"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Leather Skirt"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Armor"));
-										boddy.Smalls.Add(new BODHelper.SmallBOD("Studded Bustier"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Female Leather Armor"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Bustier"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Shorts"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Leather Skirt"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Armor"));
+										udtBOD.Smalls.Add(new BODHelper.SmallBOD("Studded Bustier"));
 										break;
 								}
 
@@ -1140,14 +1140,14 @@ namespace UO_Bulk_Order_Deed_Rewards
 								{
 									// Each copy gets its own entry, so filling one copy's smalls
 									// never marks another copy's smalls as owned.
-									m_lstLargeBODs.Add(boddy.Copy());
+									m_lstLargeBODs.Add(udtBOD.Copy());
 								}
 							}
-							else if (boddy.Type.ToLower().StartsWith("small"))
+							else if (udtBOD.Type.ToLower().StartsWith("small"))
 							{
 								for (int j = 0; j < intTotal; j++)
 								{
-									m_lstSmallBODs.Add(boddy.Copy());
+									m_lstSmallBODs.Add(udtBOD.Copy());
 								}
 							}
 						}
