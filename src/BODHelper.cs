@@ -61,9 +61,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 
 			public override string ToString()
 			{
-				string strValue = "{0} ({1}% Chance)";
-				strValue = string.Format(strValue, this.Reward, this.PercentChance);
-				return strValue;
+				return string.Format("{0} ({1}% Chance)", this.Reward, this.PercentChance);
 			}
 		}
 
@@ -85,9 +83,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 			#region Overridden Methods ...
 			public override string ToString()
 			{
-				string strValue = "";
-				strValue = string.Format("Name: {0}; Owned: {1}", this.Name, this.Owned);
-				return strValue;
+				return string.Format("Name: {0}; Owned: {1}", this.Name, this.Owned);
 			}
 			#endregion Overridden Methods
 		}
@@ -157,8 +153,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 			#region Overridden Methods ...
 			public override string ToString()
 			{
-				string strValue = "";
-				strValue = this.Count.ToString() + " ";
+				string strValue = this.Count.ToString() + " ";
 
 				if (this.Exceptional)
 					strValue += "Exceptional ";
@@ -181,8 +176,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 
 			public string ToNameString()
 			{
-				string strValue = "";
-				strValue = this.Count.ToString() + " ";
+				string strValue = this.Count.ToString() + " ";
 
 				if (this.Exceptional)
 					strValue += "Exceptional ";
@@ -1067,7 +1061,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 			//Get those items who's range covers the total...
 			for(intIndex = 0; intIndex < this.m_udtBlacksmithRewards.Length; intIndex++)
 			{
-				RewardItem udtReward = (RewardItem)this.m_udtBlacksmithRewards[intIndex];
+				RewardItem udtReward = this.m_udtBlacksmithRewards[intIndex];
 				if((dblTotalPoints >= udtReward.MinimumPoints) && (dblTotalPoints <= udtReward.MaximumPoints))
 				{
 					arReturnValues.Add(udtReward);
@@ -1172,7 +1166,7 @@ namespace UO_Bulk_Order_Deed_Rewards
 				// 0 to 0, so a total of exactly 0 returns that empty-named item.
 				for(int intCounter = 0; intCounter < this.m_udtTailorRewards.Length; intCounter++)
 				{
-					RewardItem udtReward = (RewardItem)this.m_udtTailorRewards[intCounter];
+					RewardItem udtReward = this.m_udtTailorRewards[intCounter];
 					if((dblTotalPoints >= udtReward.MinimumPoints) && (dblTotalPoints <= udtReward.MaximumPoints))
 					{
 						arReturnValues.Add(udtReward);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using Object = System.Object;
 
 namespace UO_Bulk_Order_Deed_Rewards
 {
